@@ -75,7 +75,7 @@ public class Planet : MonoBehaviour {
                 angle = GetAngle(new Vector2(transform.position.x,transform.position.y),new Vector2(ns.transform.position.x,ns.transform.position.y));
                 // The force points from the probe back towards the planet (angle + 180) and grows
                 // linearly as the probe moves deeper inside the radius.
-                rb.AddForce(new Vector2((int)(1f*(scale)) * Mathf.Cos((angle + 180) * 0.0174532925f) * (scale/numdiv - dis),  (int)(1f*(scale)) * Mathf.Sin((angle + 180) * 0.0174532925f)) * (scale/numdiv - dis));
+                rb.AddForce(new Vector2((int)(1f*(scale)) * Mathf.Cos((angle + 180) * 0.0174532925f) * (scale/numdiv - dis),  (int)(1f*(scale)) * Mathf.Sin((angle + 180) * 0.0174532925f) * (scale/numdiv - dis)));
             }
         }
 	}

@@ -43,9 +43,9 @@ public static class Game {
 	public static void Print() {
 		foreach (var o in Scene.objects) {
 			Vector3 p = o.transform.position, s = o.transform.localScale;
-			string line = o.name + " " + Pair(p.x, p.y);
+			string line = o.name + " " + Numbers(p.x, p.y);
 			if (s.x != 1 || s.y != 1) {
-				line += " scale " + Pair(s.x, s.y);
+				line += " scale " + Numbers(s.x, s.y);
 			}
 			var text = o.GetComponent<TextMesh>();
 			var sprite = o.GetComponent<SpriteRenderer>();
@@ -53,7 +53,7 @@ public static class Game {
 				line += " \"" + text.text + "\"";
 			} else if (sprite != null) {
 				var c = sprite.color;
-				line += " colour (" + string.Join(", ", new[] { c.r, c.g, c.b, c.a }.Select(f => f.ToString("0.00", CultureInfo.InvariantCulture))) + ")";
+				line += " colour " + Numbers(c.r, c.g, c.b, c.a);
 			}
 			Console.WriteLine(line);
 		}
@@ -69,8 +69,8 @@ public static class Game {
 		Print();
 	}
 
-	static string Pair(float x, float y) {
-		return "(" + x.ToString("0.00", CultureInfo.InvariantCulture) + ", " + y.ToString("0.00", CultureInfo.InvariantCulture) + ")";
+	static string Numbers(params float[] values) {
+		return "(" + string.Join(", ", values.Select(f => f.ToString("0.00", CultureInfo.InvariantCulture))) + ")";
 	}
 
 	static GameObject Put(string name, float x, float y, float w, float h) {
@@ -87,7 +87,7 @@ public static class Game {
 	}
 
 	static GameObject MainCamera() {
-		var cam = Put("Main Camera", 0, 0, 1, 1);
+		var cam = new GameObject("Main Camera");
 		cam.transform.position = new Vector3(0, 0, -10);
 		cam.AddComponent<Camera>();
 		return cam;

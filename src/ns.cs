@@ -33,7 +33,7 @@ public class ns : MonoBehaviour {
     public int tryagain;
 	void Update () {
         // With prova set, a demo launch starts by itself 3 seconds after the scene starts.
-        if ((prova == 1) && (stato == 0) && (Time.time > 3f)) {
+        if ((prova == 1) && (stato == 0) && (Time.timeSinceLevelLoad > 3f)) {
             stato = 1;
         }
 		testo.text = ("Try: " + cos.tent);

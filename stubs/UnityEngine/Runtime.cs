@@ -6,6 +6,7 @@ using System.Linq;
 namespace UnityEngine {
 	public static class Time {
 		public static float time { get; internal set; }
+		public static float timeSinceLevelLoad { get { return time - Scene.loaded; } }
 		public static float deltaTime { get { return Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 1f / 60; } }
 	}
 
@@ -52,6 +53,7 @@ namespace UnityEngine {
 		public static List<GameObject> objects = new List<GameObject>();
 		public static Dictionary<string, Action> builds = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
 		internal static string pending;
+		internal static float loaded;
 		static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 		static List<GameObject> hovered = new List<GameObject>();
 
@@ -96,6 +98,7 @@ namespace UnityEngine {
 			touching.Clear();
 			hovered.Clear();
 			pending = null;
+			loaded = Time.time;
 			Application.loadedLevelName = name;
 			builds[name]();
 			Console.WriteLine("Loaded level " + name);

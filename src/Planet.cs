@@ -107,14 +107,10 @@ public class Planet : MonoBehaviour {
         if ((collision.gameObject.name == "ns")) {
         	nss.stato = 3;
         	nss.vinto = 0;
-            float v3 = -6.61f;
 			var pos = nss.transform.position;
-			pos.x = v3;
+			pos.x = -6.61f;
+			pos.y = -0.07f;
 			nss.transform.position = pos;
-			float v2 = -0.07f;
-			var pos2 = nss.transform.position;
-			pos2.y = v2;
-			nss.transform.position = pos2;
 			rendere.color = new Vector4(0.8f,0.3f,0.2f,1f);
         	print ("wooo");
 		}

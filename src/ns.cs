@@ -41,22 +41,16 @@ public class ns : MonoBehaviour {
     		// The "try again" banner moves 0.5 units each frame until it passes x 17.5, then is
     		// parked off screen at -18.5.
     		if (tr.transform.position.x < 17.5f) {
-    			float v2 = tr.transform.position.x + 0.5f;
 				var pos2 = tr.transform.position;
-				pos2.x = v2;
+				pos2.x = pos2.x + 0.5f;
 				tr.transform.position = pos2;
 				print (tr.transform.position.x);
         	}
         	else{
         		tryagain = 0;
-        		float v = -18.5f;
 				var pos = tr.transform.position;
-				pos.x = v;
+				pos.x = -18.5f;
 				tr.transform.position = pos;
-				float v3 = -18.5f;
-				var pos3 = tr.transform.position;
-				pos3.x = v3;
-				tr.transform.position = pos3;
         	}
         }
         // The launch impulse is added in a single frame and the state then moves on to flight, so
@@ -71,36 +65,20 @@ public class ns : MonoBehaviour {
         	print ("yuyu2");
         }
         if (stato == 4) {
-        	int f1;
-        	f1 = 0;
-        	Vector2 a;
-        	a = rb.velocity;
-        	a.x = f1;
-			rb.velocity = a;	
-        	int f2;
-        	f2 = 0;
-        	Vector2 b;
-        	b = rb.velocity;
-        	b.y = f2;
-			rb.velocity = b;
+			rb.velocity = new Vector2(0, 0);
         	stato = 5;
             // Each miss uses up one try and puts the probe back at the launch point; when tent is
             // 0 the level is reloaded.
             if (cos.tent > 0) {
         		tryagain = 1;
-			float v = -11;
 			var pos = tr.transform.position;
-			pos.x = v;
+			pos.x = -11;
 			tr.transform.position = pos;
         		cos.tent = cos.tent - 1;
-			float v2 = -6.61f;
 			var pos2 = transform.position;
-			pos2.x = v2;
+			pos2.x = -6.61f;
+			pos2.y = -0.07f;
 			transform.position = pos2;
-			float v3 = -0.07f;
-			var pos3 = transform.position;
-			pos3.y = v3;
-			transform.position = pos3;
         	}
 			else {
 				Application.LoadLevel("lvl" + cos.lvl);

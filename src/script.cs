@@ -63,14 +63,10 @@ public class script : MonoBehaviour {
             else if (dis > 2.5f) {
                 dis = 2.5f;
             }
-			var a2 = dis*2;
-			var pos2 = messo.transform.localScale;
-			pos2.x = a2;
-			messo.transform.localScale = pos2;
-			var a3 = dis*2;
-			var pos3 = messo.transform.localScale;
-			pos3.y = a3;
-			messo.transform.localScale = pos3;
+			var size = messo.transform.localScale;
+			size.x = dis*2;
+			size.y = dis*2;
+			messo.transform.localScale = size;
 
             
             if (Input.GetMouseButtonUp(0)) {

@@ -75,7 +75,7 @@ public class Planet : MonoBehaviour {
                 angle = GetAngle(new Vector2(transform.position.x,transform.position.y),new Vector2(ns.transform.position.x,ns.transform.position.y));
                 // The force points from the probe back towards the planet (angle + 180) and grows
                 // linearly as the probe moves deeper inside the radius.
-                rb.AddForce(new Vector2((int)(1f*(scale)) * Mathf.Cos((angle + 180) * 0.0174532925f) * (scale/numdiv - dis),  (int)(1f*(scale)) * Mathf.Sin((angle + 180) * 0.0174532925f) * (scale/numdiv - dis)));
+                rb.AddForce(new Vector2((int)scale * Mathf.Cos((angle + 180) * Mathf.Deg2Rad) * (scale/numdiv - dis),  (int)scale * Mathf.Sin((angle + 180) * Mathf.Deg2Rad) * (scale/numdiv - dis)));
             }
         }
 	}
@@ -92,10 +92,10 @@ public class Planet : MonoBehaviour {
     	z = (to.x - from.x);
     	t = (to.y - from.y);
     	if ((to.x - from.x) < 0) {
-    		angle = Mathf.Atan((t/z)) * 57.2957795f + 180;
+    		angle = Mathf.Atan((t/z)) * Mathf.Rad2Deg + 180;
     	}
     	else{
-        angle = Mathf.Atan((t/z)) * 57.2957795f;
+        angle = Mathf.Atan((t/z)) * Mathf.Rad2Deg;
         	}
 
         return angle;

@@ -33,6 +33,8 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
+		public const float Deg2Rad = (float)Math.PI * 2F / 360F;
+		public const float Rad2Deg = 1F / Deg2Rad;
 		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static float Atan(float f) { return (float)Math.Atan(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }

@@ -87,15 +87,15 @@ public class Planet : MonoBehaviour {
     public virtual float GetAngle(Vector2 from,Vector2 to){
     	float angle;
     	angle = 0f;
-    	float z;
-    	float t;
-    	z = (to.x - from.x);
-    	t = (to.y - from.y);
-    	if ((to.x - from.x) < 0) {
-    		angle = Mathf.Atan((t/z)) * Mathf.Rad2Deg + 180;
+    	float dx;
+    	float dy;
+    	dx = (to.x - from.x);
+    	dy = (to.y - from.y);
+    	if (dx < 0) {
+    		angle = Mathf.Atan((dy/dx)) * Mathf.Rad2Deg + 180;
     	}
     	else{
-        angle = Mathf.Atan((t/z)) * Mathf.Rad2Deg;
+        angle = Mathf.Atan((dy/dx)) * Mathf.Rad2Deg;
         	}
 
         return angle;

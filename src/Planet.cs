@@ -29,7 +29,7 @@ public class Planet : MonoBehaviour {
 	public void Awake () {
 
 		// Start overwrites this roll, so only the value picked in Start decides the colour.
-		cc = (int)Mathf.Floor(UnityEngine.Random.Range(1,4));
+		cc = UnityEngine.Random.Range(1,4);
 
 	}
 
